@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// A reload event loads the "Loader" scene.
+/// </summary>
+public class GameReload : MonoBehaviour
+{
+    private void Awake()
+    {
+        Game game = GetComponent<Game>();
+        game.HandleReload += new Game.OnAction(OnReload);
+    }
+
+    private void OnReload()
+    {
+        Application.LoadLevel("Loader");
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns the Bonsai art for the current LevelArt stat.
+/// </summary>
+public class Home : MonoBehaviour
+{
+    private void Awake()
+    {
+        GameObject bonsai = GameObject.Instantiate(Resources.Load("LevelArt/" + NoStats.Instance().GetStringStat("LevelArt").value + "/Bonsai")) as GameObject;
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Time window used for leaderboard queries.
+/// </summary>
+public enum LeaderboardTimeScope
+{
+	Today,
+	Week,
+	AllTime,
+}
