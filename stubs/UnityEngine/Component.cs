@@ -1,0 +1,28 @@
+// Stand-in for the Unity engine (UnityEngine.Component): a part of a GameObject.
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject mGameObject;
+
+        public GameObject gameObject { get { return mGameObject; } }
+
+        public Transform transform { get { return mGameObject.transform; } }
+
+        public override string name
+        {
+            get { return mGameObject.name; }
+            set { mGameObject.name = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return mGameObject.GetComponent<T>();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return mGameObject.GetComponents<T>();
+        }
+    }
+}

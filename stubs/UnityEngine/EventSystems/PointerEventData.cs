@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine (UnityEngine.EventSystems.PointerEventData): a tap's data.
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData
+    {
+        public Vector2 position;
+    }
+}
