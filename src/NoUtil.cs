@@ -40,9 +40,8 @@ public class NoUtil
     public static float GetAngleBetweenTwoPoints(Transform inTransform0, Transform inTransform1)
     {
         Vector3 vector = inTransform1.position - inTransform0.position;
-        // The world offset is passed through inTransform1's inverse transform as a point, so the
-        // angle depends on inTransform1's position and rotation as well.
-        vector = inTransform1.InverseTransformPoint(vector);
+        // The world offset is a direction, turned into inTransform1's space by its rotation only.
+        vector = inTransform1.InverseTransformDirection(vector);
 
         // The constant converts radians to degrees; the result lies in -180..180.
         return Mathf.Atan2(vector.y, vector.x) * 57.29578f;
@@ -181,15 +180,14 @@ public class NoUtil
     }
 
     /// <summary>
-    /// Shortens the text of inFloat without rounding. The cut counts the point itself, so 3.14159
-    /// with 2 gives "3.1".
+    /// Shortens the text of inFloat without rounding; 3.14159 with 2 gives "3.14".
     /// </summary>
     public static string GetFloatString(float inFloat, int inDecimalPlaces)
     {
         string outString = inFloat.ToString();
         if (outString.Contains(".") && outString.IndexOf('.') + inDecimalPlaces < outString.Length)
         {
-            outString = outString.Remove(outString.IndexOf('.') + inDecimalPlaces);
+            outString = outString.Remove(outString.IndexOf('.') + inDecimalPlaces + 1);
         }
 
         return outString;
@@ -507,11 +505,10 @@ public class NoUtil
     public static void StampTextureColors(ref Color[] inTextureColors, int inTextureWidth, int inTextureHeight, ref Color[] inStampColors, int inStampWidth, int inStampHeight, int inX, int inY)
     {
         int index = 0;
+        int stampStride = inStampWidth;
 
         if (inX + inStampWidth > inTextureWidth)
         {
-            // Reading with the shortened width shifts the stamp's rows, since the source index
-            // uses the cut width too.
             inStampWidth -= (inX + inStampWidth) - inTextureWidth;
         }
 
@@ -526,7 +523,7 @@ public class NoUtil
             index = (inY + y) * inTextureWidth + inX;
             for (int x = 0; x < inStampWidth; ++x)
             {
-                c = inStampColors[y * inStampWidth + x];
+                c = inStampColors[y * stampStride + x];
                 inTextureColors[index].r += c.r * c.a;
                 inTextureColors[index].g += c.g * c.a;
                 inTextureColors[index].b += c.b * c.a;

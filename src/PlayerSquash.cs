@@ -47,9 +47,8 @@ public class PlayerSquash : MonoBehaviour
 
     void OnReflect()
     {
-        // This sets -1 rather than flipping it, so a second reflect changes nothing, and later
-        // squashes keep the mirrored x scale.
-        mReflectMultiplier = -1.0f;
+        // Each reflect flips the multiplier, so a second reflect turns the vis back.
+        mReflectMultiplier *= -1.0f;
         mVisTransform.localEulerAngles = new Vector3(0.0f, 0.0f, kRotation * mReflectMultiplier);
         mVisTransform.localScale = new Vector3(mReflectMultiplier, 1.0f, 1.0f);
     }

@@ -121,6 +121,11 @@ namespace UnityEngine
             return new Vector3(Divide(lPoint.x, mLocalScale.x), Divide(lPoint.y, mLocalScale.y), Divide(lPoint.z, mLocalScale.z));
         }
 
+        public Vector3 InverseTransformDirection(Vector3 inDirection)
+        {
+            return Quaternion.Inverse(rotation) * inDirection;
+        }
+
         /// <summary>
         /// Moves in this transform's own axes (Space.Self), without its scale.
         /// </summary>
