@@ -29,7 +29,7 @@ public static class HostPrefabs
 
         foreach (string lSeason in kSeasons)
         {
-            RegisterParticles("Particles/" + lSeason + "/Crumble", "Crumble");
+            RegisterParticles("Particles/" + lSeason + "/Crumble", lSeason + "Crumble");
             string lName = lSeason;
             EngineHost.RegisterPrefab("Background/" + lSeason, () =>
             {
@@ -38,7 +38,7 @@ public static class HostPrefabs
                 HostBuild.Make("Mid", lGo.transform);
                 return lGo;
             });
-            EngineHost.RegisterPrefab("LevelArt/" + lSeason + "/Bonsai", () => WithVis(HostBuild.Make("Bonsai", null)));
+            EngineHost.RegisterPrefab("LevelArt/" + lSeason + "/Bonsai", () => WithVis(HostBuild.Make(lName + "Bonsai", null)));
         }
 
         EngineHost.RegisterPrefab("Player/Ninja", () =>
