@@ -273,12 +273,15 @@ public class JobTests
     public void GameOverAddsTheScoreToStarsRaisesTheHighScoreAndReportsIt()
     {
         using Play lPlay = new Play(Play.kPlayed.Append("StarCount=7").ToArray());
-        lPlay.Launch();
+        lPlay.Wait(1.1f);
+        NoGameCenter.sInstance.OpenLeaderboard(string.Empty, LeaderboardTimeScope.AllTime);
+        int.TryParse(lPlay.mLines.Last().Split(' ').Last(), out int lBest);
+        lPlay.Tap("TapButton");
         lPlay.WaitUntil(() => lPlay.Find("Leaderboard") != null);
         Assert.Equal(17, lPlay.Stat("StarCount"));
         Assert.Equal(10, lPlay.Stat("HighScore"));
         lPlay.Tap("Leaderboard");
-        Assert.Contains("leaderboard '' (AllTime): best 10", lPlay.mLines);
+        Assert.Equal("leaderboard '' (AllTime): best " + System.Math.Max(lBest, 10), lPlay.mLines.Last());
     }
 
     [Fact]
@@ -436,5 +439,15 @@ public class JobTests
         lPlay.Wait(1.6f);
         lPlay.Key(KeyCode.DownArrow);
         Assert.Contains("Bounce Ninja", lPlay.Texts());
+    }
+
+    [Fact]
+    public void NoUtilAndNoUtilTimeHelpersGiveRightResults()
+    {
+        Assert.Equal("1,234,567", NoUtil.GetComaSeperatedValue("1234567"));
+        Assert.Equal(new Vector3(0f, 1f, 0f), NoUtil.GetClosestPointOnLine(Vector3.zero, new Vector3(0f, 2f, 0f), new Vector3(3f, 1f, 0f)));
+        NoUtilTime lTime = NoUtilTime.GetTime(3725.5f);
+        Assert.Equal(new[] { 1, 2, 5, 5 }, new[] { lTime.mHours, lTime.mMinutes, lTime.mSeconds, lTime.mTenths });
+        Assert.Equal(3725.5f, NoUtilTime.GetFloat(lTime));
     }
 }
