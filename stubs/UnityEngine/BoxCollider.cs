@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
 
-        public Vector3 WorldMin()
+        internal Vector3 WorldMin()
         {
             return WorldCenter() - Vector3.Scale(size * 0.5f, AbsScale());
         }

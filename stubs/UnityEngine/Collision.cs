@@ -10,8 +10,6 @@ namespace UnityEngine
             mCollider = inCollider;
         }
 
-        public Collider collider { get { return mCollider; } }
         public Transform transform { get { return mCollider.transform; } }
-        public GameObject gameObject { get { return mCollider.gameObject; } }
     }
 }

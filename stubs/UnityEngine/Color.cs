@@ -16,10 +16,6 @@ namespace UnityEngine
             a = inA;
         }
 
-        public Color(float inR, float inG, float inB) : this(inR, inG, inB, 1f)
-        {
-        }
-
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
         public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }

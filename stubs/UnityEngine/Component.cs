@@ -19,10 +19,5 @@ namespace UnityEngine
         {
             return mGameObject.GetComponent<T>();
         }
-
-        public T[] GetComponents<T>()
-        {
-            return mGameObject.GetComponents<T>();
-        }
     }
 }

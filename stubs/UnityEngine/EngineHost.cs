@@ -92,7 +92,7 @@ namespace UnityEngine
             sPendingScene = null;
             sSceneName = string.Empty;
             sIsQuit = false;
-            Input.Clear();
+            Input.EndFrame();
         }
 
         // ---- resources ----
@@ -397,7 +397,7 @@ namespace UnityEngine
             }
         }
 
-        private static void SendToObject(GameObject inGameObject, string inName, object inArg)
+        internal static void SendToObject(GameObject inGameObject, string inName, object inArg)
         {
             List<Component> lComponents = new List<Component>(inGameObject.mComponents);
             for (int i = 0; i < lComponents.Count; i++)
@@ -696,11 +696,6 @@ namespace UnityEngine
             Frame();
             Input.Release(inKey);
             Frame();
-        }
-
-        internal static void SendCollisionMessage(GameObject inGameObject, string inName, object inArg)
-        {
-            SendToObject(inGameObject, inName, inArg);
         }
 
         internal static List<T> GetLiveComponents<T>() where T : Component

@@ -13,10 +13,6 @@ namespace UnityEngine
         internal Func<GameObject> mFactory;
         private readonly Transform mTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string inName) : this(inName, new Type[0])
         {
         }

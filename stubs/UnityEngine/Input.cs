@@ -33,10 +33,5 @@ namespace UnityEngine
             sDown.Clear();
             sUp.Clear();
         }
-
-        internal static void Clear()
-        {
-            EndFrame();
-        }
     }
 }

@@ -3,12 +3,8 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
-        Space = 32,
-        UpArrow = 273,
         DownArrow = 274,
         RightArrow = 275,
-        LeftArrow = 276,
     }
 }

@@ -5,18 +5,13 @@ namespace UnityEngine
 {
     public static class Mathf
     {
-        public const float PI = 3.14159274f;
         public const float Deg2Rad = 0.0174532924f;
         public const float Rad2Deg = 57.29578f;
 
         public static float Abs(float inF) { return Math.Abs(inF); }
         public static float Atan2(float inY, float inX) { return (float)Math.Atan2(inY, inX); }
-        public static float Sin(float inF) { return (float)Math.Sin(inF); }
-        public static float Cos(float inF) { return (float)Math.Cos(inF); }
-        public static float Sqrt(float inF) { return (float)Math.Sqrt(inF); }
         public static float Floor(float inF) { return (float)Math.Floor(inF); }
         public static float Max(float inA, float inB) { return inA > inB ? inA : inB; }
-        public static float Min(float inA, float inB) { return inA < inB ? inA : inB; }
 
         /// <summary>
         /// 1 for zero and positive values, -1 for negative ones, as in Unity.
@@ -34,8 +29,6 @@ namespace UnityEngine
         }
 
         public static float Clamp01(float inValue) { return Clamp(inValue, 0f, 1f); }
-
-        public static float Lerp(float inA, float inB, float inT) { return inA + (inB - inA) * Clamp01(inT); }
 
         public static float Repeat(float inT, float inLength)
         {

@@ -16,10 +16,5 @@ namespace UnityEngine
         {
             return EngineHost.StartCoroutine(this, inRoutine);
         }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this);
-        }
     }
 }

@@ -19,11 +19,6 @@ namespace UnityEngine
             return EngineHost.Instantiate(inOriginal);
         }
 
-        public static T Instantiate<T>(T inOriginal) where T : Object
-        {
-            return (T)EngineHost.Instantiate(inOriginal);
-        }
-
         /// <summary>
         /// The first component of that type on an active object of the current scene, in creation order.
         /// </summary>

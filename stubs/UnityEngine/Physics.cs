@@ -46,11 +46,11 @@ namespace UnityEngine
                         lContacts.Add((lOwn, lOther));
                         if (lOwn.isTrigger || lOther.isTrigger)
                         {
-                            EngineHost.SendCollisionMessage(lBody.gameObject, "OnTriggerEnter", lOther);
+                            EngineHost.SendToObject(lBody.gameObject, "OnTriggerEnter", lOther);
                         }
                         else if (!lBody.isKinematic)
                         {
-                            EngineHost.SendCollisionMessage(lBody.gameObject, "OnCollisionEnter", new Collision(lOther));
+                            EngineHost.SendToObject(lBody.gameObject, "OnCollisionEnter", new Collision(lOther));
                         }
                     }
                 }

@@ -46,12 +46,6 @@ namespace UnityEngine
             sValues[inKey] = inValue;
         }
 
-        public static bool HasKey(string inKey)
-        {
-            string lValue;
-            return TryGet(inKey, out lValue);
-        }
-
         /// <summary>
         /// One "key=value" line each.
         /// </summary>

@@ -78,11 +78,6 @@ namespace UnityEngine
             return FromBasis(lX, lY, lZ);
         }
 
-        public static Quaternion LookRotation(Vector3 inForward)
-        {
-            return LookRotation(inForward, Vector3.up);
-        }
-
         private static Quaternion FromBasis(Vector3 inX, Vector3 inY, Vector3 inZ)
         {
             // Columns are the basis vectors: m[row][col].

@@ -9,11 +9,6 @@ namespace UnityEngine
             return EngineHost.LoadAsset(inPath);
         }
 
-        public static T Load<T>(string inPath) where T : Object
-        {
-            return EngineHost.LoadAsset(inPath) as T;
-        }
-
         /// <summary>
         /// Everything in the folder and its subfolders, in the order the host registered it.
         /// </summary>

@@ -7,13 +7,12 @@ namespace UnityEngine
         public Vector3 velocity;
         public bool isKinematic;
         public RigidbodyConstraints constraints;
-        public float mass = 1f;
 
         private Vector3 mAcceleration;
         private Vector3 mVelocityChange;
 
         /// <summary>
-        /// Forces wait for the next physics step, as in Unity; a kinematic body ignores them.
+        /// Forces wait for the next physics step, as in Unity; a kinematic body ignores them. The mass is 1.
         /// </summary>
         public void AddForce(Vector3 inForce, ForceMode inMode)
         {
@@ -24,16 +23,11 @@ namespace UnityEngine
 
             switch (inMode)
             {
-                case ForceMode.Force: mAcceleration += inForce / mass; break;
+                case ForceMode.Force: mAcceleration += inForce; break;
                 case ForceMode.Acceleration: mAcceleration += inForce; break;
-                case ForceMode.Impulse: mVelocityChange += inForce / mass; break;
+                case ForceMode.Impulse: mVelocityChange += inForce; break;
                 case ForceMode.VelocityChange: mVelocityChange += inForce; break;
             }
-        }
-
-        public void AddForce(Vector3 inForce)
-        {
-            AddForce(inForce, ForceMode.Force);
         }
 
         public void AddForce(float inX, float inY, float inZ, ForceMode inMode)

@@ -4,7 +4,5 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = EngineHost.kFrameTime;
-
-        public static float time { get { return (float)EngineHost.sTime; } }
     }
 }

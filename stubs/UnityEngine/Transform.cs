@@ -55,12 +55,6 @@ namespace UnityEngine
             set { mLocalPosition = value; }
         }
 
-        public Quaternion localRotation
-        {
-            get { return mLocalRotation; }
-            set { mLocalRotation = value; }
-        }
-
         public Vector3 localScale
         {
             get { return mLocalScale; }
@@ -83,12 +77,6 @@ namespace UnityEngine
         {
             get { return mLocalRotation.eulerAngles; }
             set { mLocalRotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 lossyScale

@@ -17,10 +17,6 @@ namespace UnityEngine
             z = inZ;
         }
 
-        public Vector3(float inX, float inY) : this(inX, inY, 0f)
-        {
-        }
-
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
