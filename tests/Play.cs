@@ -40,6 +40,7 @@ public sealed class Play : IDisposable
         EngineHost.HandlePrinted -= mLines.Add;
         EngineHost.Reset();
         File.Delete(mPrefs);
+        Assert.DoesNotContain(mLines, inLine => inLine.StartsWith("error:"));
     }
 
     public string Scene { get { return EngineHost.sSceneName; } }
