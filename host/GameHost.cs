@@ -123,8 +123,8 @@ public static class GameHost
         if (lScore != null)
         {
             EngineHost.Print("score: " + GetScore(lScore));
-            EngineHost.Print("player: " + GameObject.FindObjectOfType<Player>().transform.position);
-            EngineHost.Print("camera: " + GameObject.FindObjectOfType<Camera>().transform.position);
+            EngineHost.Print("player: " + UnityEngine.Object.FindObjectOfType<Player>().transform.position);
+            EngineHost.Print("camera: " + UnityEngine.Object.FindObjectOfType<Camera>().transform.position);
         }
     }
 

@@ -97,22 +97,22 @@ public static class HostLevel
 
     private static void RegisterSections()
     {
-        RegisterSection("Start", 0f, Locator("Block3", LocatorType.kNone, kMid, 0f));
-        RegisterSection("Empty2", 0f);
-        RegisterSection("Spike3Mid", 0f, Locator("Spike3", LocatorType.kSpike3, kMid, 0f), Locator("StarSpawn", LocatorType.kStarSpawn, kMid + kBouncePitch * 0.5f, kApexY));
-        RegisterSection("Spike6Mid", 0f, Locator("Spike6", LocatorType.kSpike6, kMid, 0f));
-        RegisterSection("Spike3High", 0f, Locator("Spike3", LocatorType.kSpike3, kMid, 1f));
-        RegisterSection("Spike3Low", 0f, Locator("Spike3", LocatorType.kSpike3, kMid, -1f));
-        RegisterSection("Bounce3Mid", 0f, Locator("Bounce3", LocatorType.kBounce3, kMid, 0f));
-        RegisterSection("Bounce1Mid", 0f, Locator("Bounce1", LocatorType.kBounce1, kMid, 0f));
-        RegisterSection("Boost1Mid", 0f, Locator("Boost1", LocatorType.kBoost1, kMid, 0f));
-        RegisterSection("Crumble3Mid", 0f, Locator("Crumble1", LocatorType.kCrumble1, kMid - 1f, 0f), Locator("Crumble1", LocatorType.kCrumble1, kMid, 0f),
+        RegisterSection("Start", kSectionLength, Locator("Block3", LocatorType.kNone, kMid, 0f));
+        RegisterSection("Empty2", kGapLength);
+        RegisterSection("Spike3Mid", kSectionLength, Locator("Spike3", LocatorType.kSpike3, kMid, 0f), Locator("StarSpawn", LocatorType.kStarSpawn, kMid + kBouncePitch * 0.5f, kApexY));
+        RegisterSection("Spike6Mid", kSectionLength, Locator("Spike6", LocatorType.kSpike6, kMid, 0f));
+        RegisterSection("Spike3High", kSectionLength, Locator("Spike3", LocatorType.kSpike3, kMid, 1f));
+        RegisterSection("Spike3Low", kSectionLength, Locator("Spike3", LocatorType.kSpike3, kMid, -1f));
+        RegisterSection("Bounce3Mid", kSectionLength, Locator("Bounce3", LocatorType.kBounce3, kMid, 0f));
+        RegisterSection("Bounce1Mid", kSectionLength, Locator("Bounce1", LocatorType.kBounce1, kMid, 0f));
+        RegisterSection("Boost1Mid", kSectionLength, Locator("Boost1", LocatorType.kBoost1, kMid, 0f));
+        RegisterSection("Crumble3Mid", kSectionLength, Locator("Crumble1", LocatorType.kCrumble1, kMid - 1f, 0f), Locator("Crumble1", LocatorType.kCrumble1, kMid, 0f),
             Locator("Crumble1", LocatorType.kCrumble1, kMid + 1f, 0f));
-        RegisterSection("DeathMid", 0f, Locator("Block3", LocatorType.kNone, kMid, 0f), Locator("Death1", LocatorType.kDeath1, kMid + kBouncePitch * 0.5f, kApexY));
-        RegisterSection("DeathLow", 0f, Locator("Block3", LocatorType.kNone, kMid, 0f), Locator("SpikeStatic2", LocatorType.kSpikeStatic2, kMid + kBouncePitch - 2.5f, 1f));
+        RegisterSection("DeathMid", kSectionLength, Locator("Block3", LocatorType.kNone, kMid, 0f), Locator("Death1", LocatorType.kDeath1, kMid + kBouncePitch * 0.5f, kApexY));
+        RegisterSection("DeathLow", kSectionLength, Locator("Block3", LocatorType.kNone, kMid, 0f), Locator("SpikeStatic2", LocatorType.kSpikeStatic2, kMid + kBouncePitch - 2.5f, 1f));
 
         // The finish: a long block to drop back onto, under a tall finish trigger just past the landing.
-        RegisterSection("Finish", 3f, Locator("Block6", LocatorType.kNone, kMid + 2f, 0f));
+        RegisterSection("Finish", kSectionLength + 3f, Locator("Block6", LocatorType.kNone, kMid + 2f, 0f));
     }
 
     private static Tuple<string, LocatorType, Vector3> Locator(string inName, LocatorType inType, float inX, float inY)
@@ -120,13 +120,12 @@ public static class HostLevel
         return Tuple.Create(inName, inType, new Vector3(inX, inY, 0f));
     }
 
-    private static void RegisterSection(string inName, float inExtraLength, params Tuple<string, LocatorType, Vector3>[] inLocators)
+    private static void RegisterSection(string inName, float inLength, params Tuple<string, LocatorType, Vector3>[] inLocators)
     {
-        float lLength = inName == "Empty2" ? kGapLength : kSectionLength + inExtraLength;
         EngineHost.RegisterPrefab("LevelSection/" + inName, () =>
         {
             GameObject lGo = HostBuild.Make(inName, null, typeof(LevelSection), typeof(LevelSectionObjects), typeof(LevelSectionDeactivate));
-            HostBuild.Make("Connect", lGo.transform, lLength, 0f);
+            HostBuild.Make("Connect", lGo.transform, inLength, 0f);
             foreach (Tuple<string, LocatorType, Vector3> lLocator in inLocators)
             {
                 GameObject lLocatorGo = HostBuild.Make(lLocator.Item1, lGo.transform, lLocator.Item3.x, lLocator.Item3.y, typeof(LevelObjectLocator));
