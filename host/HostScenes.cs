@@ -50,7 +50,7 @@ public static class HostScenes
         HostBuild.Make("Col", lPlayer.transform, typeof(SphereCollider));
 
         GameObject lRig = HostBuild.Make("CameraRig", null, typeof(GameCamera), typeof(GameCameraFollow), typeof(GameCameraBackground));
-        GameObject lCamera = HostBuild.Make("Camera", lRig.transform, 0f, 2f, typeof(Camera));
+        GameObject lCamera = HostBuild.Make("Camera", lRig.transform, typeof(Camera));
         lCamera.transform.localPosition = new Vector3(0f, 2f, -10f);
         HostBuild.Make("Background", lCamera.transform).transform.localPosition = new Vector3(0f, 0f, 30f);
 
