@@ -96,7 +96,7 @@ public class HudTutorial : MonoBehaviour {
 
     private void OnReplayButton(PointerEventData inT) {
         if (Application.isEditor) {
-            NoInputKey.Instance().RemoveEvent(KeyCode.DownArrow, NoInputKey.Type.kDown, OnDownArrowShow);
+            NoInputKey.Instance().RemoveEvent(KeyCode.DownArrow, NoInputKey.Type.kDown, OnDownArrowReplay);
         }
         Game.sInstance.FireReload();
     }

@@ -122,8 +122,9 @@ public class LevelObjectBlockGroup : MonoBehaviour {
     int lDamage = 0;
     if (mBlocks[lHitIndex].mDamageLevelArt != null) {
       mBlocks[lHitIndex].mDamageLevelArt.RequestDamage(ref lDamage);
-      // If the next block is harmless and the player is within 0.75 of it, no damage is dealt. For
-      // example, with the next block at x=5 and the player at x=4.4, the gap is 0.6, so no damage.
+      // If the next or the previous block is harmless and the player is within 0.75 of it, no damage
+      // is dealt. For example, with the next block at x=5 and the player at x=4.4, the gap is 0.6, so
+      // no damage.
       if (lDamage != 0) {
         if (lHitIndex < mBlocks.Length - 1) {
           lDamage = 0;
@@ -137,7 +138,7 @@ public class LevelObjectBlockGroup : MonoBehaviour {
             }
           }
         }
-        else if (lIsAllowedToDamage && lHitIndex > 0) {
+        if (lIsAllowedToDamage && lHitIndex > 0) {
           lDamage = 0;
           if (mBlocks[lHitIndex - 1].mDamageLevelArt != null) {
             mBlocks[lHitIndex - 1].mDamageLevelArt.RequestDamage(ref lDamage);

@@ -185,9 +185,10 @@ public class NoUtil
     public static string GetFloatString(float inFloat, int inDecimalPlaces)
     {
         string outString = inFloat.ToString();
-        if (outString.Contains(".") && outString.IndexOf('.') + inDecimalPlaces < outString.Length)
+        string lPoint = System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator;
+        if (outString.Contains(lPoint) && outString.IndexOf(lPoint) + inDecimalPlaces < outString.Length)
         {
-            outString = outString.Remove(outString.IndexOf('.') + inDecimalPlaces + 1);
+            outString = outString.Remove(outString.IndexOf(lPoint) + inDecimalPlaces + 1);
         }
 
         return outString;
@@ -313,7 +314,7 @@ public class NoUtil
     {
         // Flat-up, vertical and overhanging ground have no useful down-slope, so straight down is
         // returned instead.
-        if (inGroundUp.y <= 0f)
+        if (inGroundUp.y <= 0f || (inGroundUp.x == 0f && inGroundUp.z == 0f))
         {
             return Vector3.down;
         }

@@ -11,6 +11,7 @@ public class RuleTests
     [Theory]
     [InlineData(10f, 12.5f, true)]
     [InlineData(10f, 12.65f, false)]
+    [InlineData(10f, 12.3f, false)]
     [InlineData(0f, 12.7f, false)]
     public void SpikeArmsOnAStompOnAnotherBlockAndSparesAPlayerNearAHarmlessNeighbour(float inFirstStompX, float inSecondStompX, bool inIsDeath)
     {
