@@ -12,7 +12,7 @@ public class GameCameraBackground : MonoBehaviour
     private const float kMidMultiplier = 0.025f;
     private const float kMidClamp = 10f;
     /// <summary>
-    /// Front moves at 7.5% and stays within ±25; the lower limit is written as a literal.
+    /// Front moves at 7.5% and stays within ±25.
     /// </summary>
     private const float kFrontMultiplier = 0.075f;
     private const float kFrontClamp = 25f;
@@ -47,9 +47,9 @@ public class GameCameraBackground : MonoBehaviour
             // Moving left by 4 units slides Front right by 0.3.
             mFrontTrans.Translate((mLastPos.x - backgroundPos.x) * kFrontMultiplier, 0f, 0f);
 
-            if (mFrontTrans.localPosition.x < -25f)
+            if (mFrontTrans.localPosition.x < -kFrontClamp)
             {
-                mFrontTrans.Translate(-25f - mFrontTrans.localPosition.x, 0f, 0f);
+                mFrontTrans.Translate(-kFrontClamp - mFrontTrans.localPosition.x, 0f, 0f);
             }
             else if (mFrontTrans.localPosition.x > kFrontClamp)
             {

@@ -11,7 +11,7 @@ public class Loader : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads per art season; the check below uses a literal 5 rather than this constant.
+    /// Loads per art season.
     /// </summary>
     const int kLevelArtCount = 5;
 
@@ -65,10 +65,10 @@ public class Loader : MonoBehaviour
         // The art only rotates once TutorialIndex reaches 3. Each load adds one, and on the fifth
         // load the counter resets and the season advances: Summer, Fall, Winter, Spring, then
         // Summer again.
-        if (lTutIndex.value >= 3)
+        if (lTutIndex.value >= HudTutorial.kTutorialCount)
         {
             lCount.SetStat(lCount.value + 1);
-            if (lCount.value == 5)
+            if (lCount.value == kLevelArtCount)
             {
                 lCount.SetStat(0);
                 // Next level art

@@ -43,8 +43,8 @@ public class NoUtil
         // The world offset is a direction, turned into inTransform1's space by its rotation only.
         vector = inTransform1.InverseTransformDirection(vector);
 
-        // The constant converts radians to degrees; the result lies in -180..180.
-        return Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+        // The result lies in -180..180.
+        return Mathf.Atan2(vector.y, vector.x) * Mathf.Rad2Deg;
     }
 
     public static Vector3 GetBezierPoint(Vector3 inPos0, Vector3 inPos1, Vector3 inPos2, float inT)
