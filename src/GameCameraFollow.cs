@@ -38,11 +38,11 @@ public class GameCameraFollow : MonoBehaviour
         mCameraXOffset = mCamWidth * 0.5f - kScreenEdgeOffsetPercent * mCamWidth;
 
         Level level = GameObject.FindObjectOfType<Level>();
-        level.HandleEndPos += new Level.OnAction<Vector3>(OnLevelEndPos);
+        level.HandleEndPos += OnLevelEndPos;
         Player player = GameObject.FindObjectOfType<Player>();
-        player.HandleReflect += new Player.OnAction(OnPlayerReflect);
+        player.HandleReflect += OnPlayerReflect;
         GameCamera gameCamera = GetComponent<GameCamera>();
-        gameCamera.HandleShake += new GameCamera.OnAction(OnShake);
+        gameCamera.HandleShake += OnShake;
     }
 
     private void Start()

@@ -10,9 +10,9 @@ public class GameLevel : MonoBehaviour
     private void Awake()
     {
         Game mGame = GetComponent<Game>();
-        mGame.HandleLevelFinished += new Game.OnAction(OnLevelFinished);
-        mGame.HandleLevelIncrementOff += new Game.OnAction(OnLevelIncrementOff);
-        mGame.HandleDecrementLevel += new Game.OnAction(OnDecrementLevel);
+        mGame.HandleLevelFinished += OnLevelFinished;
+        mGame.HandleLevelIncrementOff += OnLevelIncrementOff;
+        mGame.HandleDecrementLevel += OnDecrementLevel;
     }
 
     private void OnDecrementLevel()
@@ -50,6 +50,6 @@ public class GameLevel : MonoBehaviour
         levelLength.SetStat(levelLength.value + 1, false);
 
         // Unsubscribes after the first finish, so each scene adds at most one level.
-        Game.sInstance.HandleLevelFinished -= new Game.OnAction(OnLevelFinished);
+        Game.sInstance.HandleLevelFinished -= OnLevelFinished;
     }
 }

@@ -8,7 +8,7 @@ public class GameReload : MonoBehaviour
     private void Awake()
     {
         Game game = GetComponent<Game>();
-        game.HandleReload += new Game.OnAction(OnReload);
+        game.HandleReload += OnReload;
     }
 
     private void OnReload()

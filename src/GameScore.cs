@@ -11,8 +11,8 @@ public class GameScore : MonoBehaviour
     private void Awake()
     {
         mGame = GetComponent<Game>();
-        mGame.HandleAddPoints += new Game.OnAction<int>(OnAddPoints);
-        mGame.HandleGameOver += new Game.OnAction<bool>(OnGameOver);
+        mGame.HandleAddPoints += OnAddPoints;
+        mGame.HandleGameOver += OnGameOver;
     }
 
     private void OnAddPoints(int inPoints)

@@ -7,6 +7,6 @@ public class Home : MonoBehaviour
 {
     private void Awake()
     {
-        GameObject bonsai = GameObject.Instantiate(Resources.Load("LevelArt/" + NoStats.Instance().GetStringStat("LevelArt").value + "/Bonsai")) as GameObject;
+        GameObject.Instantiate(Resources.Load("LevelArt/" + NoStats.Instance().GetStringStat("LevelArt").value + "/Bonsai"));
     }
 }

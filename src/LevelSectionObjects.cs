@@ -19,9 +19,9 @@ public class LevelSectionObjects : MonoBehaviour
 
         // Gather locator components
         mLocators = new List<LevelObjectLocator>();
-        for (int i1 = 0; i1 < transform.childCount; i1++)
+        for (int i = 0; i < transform.childCount; i++)
         {
-            LevelObjectLocator lLocator = transform.GetChild(i1).GetComponent<LevelObjectLocator>();
+            LevelObjectLocator lLocator = transform.GetChild(i).GetComponent<LevelObjectLocator>();
 
             if (lLocator != null)
             {
@@ -51,7 +51,6 @@ public class LevelSectionObjects : MonoBehaviour
     void Build(LevelObjectLocator inLocator)
     {
         GameObject lGo = null;
-        LevelObject lLevelObject = null;
 
         // Don't build on empty names
         string lSourceName = inLocator.GetName();
@@ -69,8 +68,6 @@ public class LevelSectionObjects : MonoBehaviour
             lGo.transform.position = inLocator.transform.position;
             lGo.transform.rotation = inLocator.transform.rotation;
 
-            lLevelObject = lGo.GetComponent<LevelObject>();
-
             lGo.SetActive(true);
 
             // The object is tracked so that OnDeactivate can return it; untracked objects would
@@ -81,9 +78,9 @@ public class LevelSectionObjects : MonoBehaviour
 
     void OnActivate()
     {
-        for (int i1 = 0; i1 < mLocators.Count; i1++)
+        for (int i = 0; i < mLocators.Count; i++)
         {
-            Build(mLocators[i1]);
+            Build(mLocators[i]);
         }
     }
 
@@ -93,9 +90,9 @@ public class LevelSectionObjects : MonoBehaviour
     /// </summary>
     void OnDeactivate()
     {
-        for (int i1 = 0; i1 < mActiveGameObjects.Count; i1++)
+        for (int i = 0; i < mActiveGameObjects.Count; i++)
         {
-            mActiveGameObjects[i1].ReturnToPool();
+            mActiveGameObjects[i].ReturnToPool();
         }
 
         mActiveGameObjects.Clear();

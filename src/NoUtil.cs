@@ -440,7 +440,7 @@ public class NoUtil
     public static void MobileDefaults()
     {
         // Keeps the screen on during play.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         if (Application.isEditor)
         {
             // -1 leaves the editor uncapped; devices are held to 60.

@@ -45,23 +45,23 @@ public class NoUtilTime
         NoUtilTime outTime = new NoUtilTime(0, 0, 0, 0, 0, 0);
 
         outTime.mHours = (int)(inSeconds / 3600f);
-        inSeconds -= (float)outTime.mHours * 3600f;
+        inSeconds -= outTime.mHours * 3600f;
 
         outTime.mMinutes = (int)(inSeconds / 60f);
-        inSeconds -= (float)outTime.mMinutes * 60f;
+        inSeconds -= outTime.mMinutes * 60f;
 
         outTime.mSeconds = (int)inSeconds;
-        inSeconds -= (float)outTime.mSeconds;
+        inSeconds -= outTime.mSeconds;
 
         outTime.mTenths = (int)(inSeconds / 0.1f);
-        inSeconds -= (float)outTime.mTenths * 0.1f;
+        inSeconds -= outTime.mTenths * 0.1f;
 
         outTime.mHundreths = (int)(inSeconds / 0.01f);
-        inSeconds -= (float)outTime.mHundreths * 0.01f;
+        inSeconds -= outTime.mHundreths * 0.01f;
 
         outTime.mThousanths = (int)(inSeconds / 0.001f);
         // The leftover is not read after this line.
-        inSeconds -= (float)outTime.mHundreths * 0.001f;
+        inSeconds -= outTime.mHundreths * 0.001f;
 
         return outTime;
     }
