@@ -9,10 +9,10 @@ public class GameLevel : MonoBehaviour
 
     private void Awake()
     {
-        Game mGame = GetComponent<Game>();
-        mGame.HandleLevelFinished += OnLevelFinished;
-        mGame.HandleLevelIncrementOff += OnLevelIncrementOff;
-        mGame.HandleDecrementLevel += OnDecrementLevel;
+        Game game = GetComponent<Game>();
+        game.HandleLevelFinished += OnLevelFinished;
+        game.HandleLevelIncrementOff += OnLevelIncrementOff;
+        game.HandleDecrementLevel += OnDecrementLevel;
     }
 
     private void OnDecrementLevel()

@@ -66,18 +66,16 @@ public class HudReplay : MonoBehaviour {
     private void OnLeaderboardButton(PointerEventData inT) {
         Debug.Log("Leaderboard");
 
-        string a = string.Empty;
+        string leaderboard = string.Empty;
         // On any other platform the id stays empty.
         if (Application.platform == RuntimePlatform.Android) {
-            a = "YOUR_ANDROID_LEADERBOARD_ID";
+            leaderboard = "YOUR_ANDROID_LEADERBOARD_ID";
         } else if (Application.platform == RuntimePlatform.IPhonePlayer) {
-            a = "YOUR_IOS_LEADERBOARD_ID";
+            leaderboard = "YOUR_IOS_LEADERBOARD_ID";
         }
         if (NoGameCenter.sInstance != null) {
-            NoGameCenter.sInstance.OpenLeaderboard(a, LeaderboardTimeScope.AllTime);
+            NoGameCenter.sInstance.OpenLeaderboard(leaderboard, LeaderboardTimeScope.AllTime);
         }
-
-        return;
     }
 
     private void OnMoreGamesButton(PointerEventData inT) {

@@ -16,7 +16,7 @@ public class HudResults : MonoBehaviour {
 	private NoButtonEvents mLeaderboardButton;
 	private NoButtonEvents mMoreGamesButton;
 	private NoButtonEvents mPlayButton;
-	private NoButtonEvents mSharedButton;
+	private NoButtonEvents mShareButton;
 
 	private RectTransform mLeftButtonsRect;
 	private RectTransform mRightButtonsRect;
@@ -33,8 +33,8 @@ public class HudResults : MonoBehaviour {
 		mLeaderboardButton = GetButton("LeftButtons/Leaderboard");
 		mLeaderboardButton.HandlePointerUp += OnLeaderboardButton;
 
-		mSharedButton = GetButton("RightButtons/Share");
-		mSharedButton.HandlePointerUp += OnShareButton;
+		mShareButton = GetButton("RightButtons/Share");
+		mShareButton.HandlePointerUp += OnShareButton;
 
 		mPlayButton = GetButton("RightButtons/Play");
 		mPlayButton.HandlePointerUp += OnPlayButton;
@@ -58,11 +58,11 @@ public class HudResults : MonoBehaviour {
         NoAdsBanner.ShowBanner(false);
         NoAdsChartboost.ShowInterstitial();
 
-        float speed = 0.125f;
+        float time = 0.125f;
 
-        NoTween.Instance().AddTween(NoTween.Type.kBounce, speed, OnTweenShareText);
-        NoTween.Instance().AddTween(NoTween.Type.kEaseIn, speed, OnTweenLeftButtons);
-        NoTween.Instance().AddTween(NoTween.Type.kEaseIn, speed, OnTweenRightButtons);
+        NoTween.Instance().AddTween(NoTween.Type.kBounce, time, OnTweenShareText);
+        NoTween.Instance().AddTween(NoTween.Type.kEaseIn, time, OnTweenLeftButtons);
+        NoTween.Instance().AddTween(NoTween.Type.kEaseIn, time, OnTweenRightButtons);
 
         NoSound.sInstance.Play("Whoosh");
 
@@ -113,17 +113,15 @@ public class HudResults : MonoBehaviour {
     private void OnLeaderboardButton(PointerEventData inT) {
         Debug.Log("Leaderboard");
 
-        string a = string.Empty;
+        string leaderboard = string.Empty;
         if (Application.platform == RuntimePlatform.Android) {
-            a = "YOUR_ANDROID_LEADERBOARD_ID";
+            leaderboard = "YOUR_ANDROID_LEADERBOARD_ID";
         } else if (Application.platform == RuntimePlatform.IPhonePlayer) {
-            a = "YOUR_IOS_LEADERBOARD_ID";
+            leaderboard = "YOUR_IOS_LEADERBOARD_ID";
         }
         if (NoGameCenter.sInstance != null) {
-            NoGameCenter.sInstance.OpenLeaderboard(a, LeaderboardTimeScope.AllTime);
+            NoGameCenter.sInstance.OpenLeaderboard(leaderboard, LeaderboardTimeScope.AllTime);
         }
-
-        return;
     }
 
     private void OnMoreGamesButton(PointerEventData inT) {

@@ -35,10 +35,10 @@ public class LevelFx : MonoBehaviour {
     // Any season except "Summer" needs a child named after the season. That ambient system is
     // pre-simulated for 5 seconds, so it starts already full.
     if (lArtName != "Summer") {
-      ParticleSystem lWinterParticles = transform.FindChild(lArtName).GetComponent<ParticleSystem>();
-      lWinterParticles.gameObject.SetActive(true);
-      lWinterParticles.Simulate(5);
-      lWinterParticles.Play();
+      ParticleSystem lSeasonParticles = transform.FindChild(lArtName).GetComponent<ParticleSystem>();
+      lSeasonParticles.gameObject.SetActive(true);
+      lSeasonParticles.Simulate(5);
+      lSeasonParticles.Play();
     }
 
     Level lLevel = GetComponent<Level>();
